@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,5 +26,28 @@ public class HudTests : SceneTest
 		Run(1);
 		Near(-Vector3.up, shadow.transform.forward);
 		Near(car.transform.forward, shadow.transform.up);
+	}
+}
+
+public class TachometerTests : SceneTest
+{
+	[Theory]
+	[InlineData(1200f, 2, -30f, "2")]
+	[InlineData(3000f, 0, 90f, "N")]
+	public void NeedleFollowsTheRpmAndTheGearShows(float rpm, int gear, float angle, string shown)
+	{
+		GameObject buggy = Make("buggy");
+		BuggyCar car = buggy.AddComponent<BuggyCar>();
+		car.enabled = false;
+		car.motorRPM = rpm;
+		car.currentGear = gear;
+		car.speed = 42.7f;
+		BuggyGUI gui = buggy.AddComponent<BuggyGUI>();
+		gui.arrow = new Texture2D();
+		buggy.SetActive(true);
+		Run(1);
+		Assert.Equal(angle, GUI.drawn.Single(d => d.image == gui.arrow).angle, 3);
+		Assert.Equal(gear > 0 ? Color.green : Color.red, GUI.drawn.Single(d => d.text == shown).color);
+		Assert.Contains(GUI.drawn, d => d.text == "42 KM/H");
 	}
 }
