@@ -1,4 +1,7 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : SceneTest
@@ -59,5 +62,84 @@ public class MenuTests : SceneTest
 		Run(1);
 		Assert.Equal(stays, (bool)snow);
 		Assert.Equal(stays, snow.transform.parent == race.transform);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void OptionClickSavesTheChoiceAndTheGroupMarksItNextFrame(bool activedeactive)
+	{
+		GameObject scene = Make("scene");
+		SelectedButtonInt group = Make("group", scene).AddComponent<SelectedButtonInt>();
+		group.prefsName = "wheeldrive";
+		group.activedeactive = activedeactive;
+		group.buttons = new GameObject[3];
+		for (int i = 0; i < 3; i++) {
+			group.buttons[i] = Make("button " + i, group.gameObject);
+			group.buttons[i].AddComponent<UIButton>();
+			SettingsButton button = group.buttons[i].AddComponent<SettingsButton>();
+			button.parent = group;
+			button.prefName = "wheeldrive";
+			button.value = i;
+		}
+		scene.SetActive(true);
+		bool[] Chosen() => group.buttons.Select(b => activedeactive ? !b.activeSelf : !b.GetComponent<UIButton>().isEnabled).ToArray();
+		Assert.Equal(new[] { true, false, false }, Chosen());
+
+		group.buttons[2].SendMessage("OnClick");
+		Assert.Equal(2, PlayerPrefs.GetInt("wheeldrive"));
+		Run(1);
+		Assert.Equal(new[] { false, false, true }, Chosen());
+	}
+
+	[Fact]
+	public void TimeSliderShowsAndSetsTheTimeOfDay()
+	{
+		GameObject scene = Make("scene");
+		GameTime clock = Make("clock", scene).AddComponent<GameTime>();
+		clock.dayCycleInMinutes = 15;
+		UISlider slider = Make("slider", scene).AddComponent<UISlider>();
+		TrackTimeCustomize time = slider.gameObject.AddComponent<TrackTimeCustomize>();
+		time.gameTime = clock.gameObject;
+		time.timeLable = Make("label", scene);
+		UILabel label = time.timeLable.AddComponent<UILabel>();
+		scene.SetActive(true);
+		Run(1);
+		Assert.Equal(0.5f, slider.value);
+		Assert.Equal("12:00", label.text);
+
+		slider.value = 0.75f;
+		time.TimeChange();
+		Assert.Equal(675f, PlayerPrefs.GetFloat("gametime"));
+		Assert.Equal(675f, clock._timeOfDay);
+		Assert.Equal("18:00", label.text);
+		Run(50);
+		Assert.Equal(676f, clock._timeOfDay, 2);
+		foreach ((float value, string shown) in new[] { (0.25f, "06:00"), (0.76f, "18:14") }) {
+			slider.value = value;
+			time.TimeChange();
+			Assert.Equal(shown, label.text);
+		}
+	}
+
+	[Fact]
+	public void TabMovesDownThroughTheFieldsAndWrapsToTheFirst()
+	{
+		GameObject scene = Make("scene");
+		InputField name = Make("name", scene, 0, 3, 0).AddComponent<InputField>();
+		InputField mail = Make("mail", scene, 0, 2, 0).AddComponent<InputField>();
+		Selectable send = Make("send", scene, 0, 1, 0).AddComponent<Selectable>();
+		EventSystem system = Make("events", scene).AddComponent<EventSystem>();
+		system.firstSelectedGameObject = name.gameObject;
+		scene.AddComponent<InputNavigator>();
+		scene.SetActive(true);
+		Run(1);
+		foreach (Selectable expected in new Selectable[] { mail, send, name }) {
+			Input.PressKey("tab");
+			Run(1);
+			Assert.Same(expected.gameObject, system.currentSelectedGameObject);
+		}
+		Assert.True(mail.isFocused);
+		Assert.False(name.isFocused);
 	}
 }
