@@ -62,6 +62,8 @@ public static class Program
 			elements.stopSignals = Make("Stop lights", model);
 			elements.turnSignalLeft = Make("Left blinker", model);
 			elements.turnSignalRight = Make("Right blinker", model);
+			foreach (GameObject light in new[] { elements.stopSignals, elements.turnSignalLeft, elements.turnSignalRight })
+				light.SetActive(false);
 			elements.collider = Make("Body box", model);
 			Box(elements.collider, "Car", new Vector3(0, 0.75f, 0), new Vector3(2, 1.5f, 4)).gameObject.AddComponent<TrafficCrash>();
 			TrafficLods lods = model.AddComponent<TrafficLods>();

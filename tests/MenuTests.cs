@@ -142,4 +142,38 @@ public class MenuTests : SceneTest
 		Assert.True(mail.isFocused);
 		Assert.False(name.isFocused);
 	}
+
+	[Theory]
+	[InlineData(-1, 5)]
+	[InlineData(12, 10)]
+	public void TrafficSliderSetsEveryTracksTrafficAndTheRaceDrivesThatMany(int saved, int count)
+	{
+		GameObject scene = Make("scene");
+		tracks selector = Make("selector", scene).AddComponent<tracks>();
+		selector.track = new tracks.Tracks[2];
+		CreateTraffic[] traffic = new CreateTraffic[2];
+		for (int i = 0; i < 2; i++) {
+			GameObject trackGO = Make("track " + i, scene);
+			trackGO.SetActive(false);
+			traffic[i] = Make("traffic", trackGO).AddComponent<CreateTraffic>();
+			traffic[i].trafficCars = Enumerable.Range(0, 10).Select(n => Make("car " + n, traffic[i].gameObject)).ToArray();
+			selector.track[i] = new tracks.Tracks { trackGO = trackGO, trafficGO = traffic[i].gameObject };
+		}
+		UISlider slider = Make("slider", scene).AddComponent<UISlider>();
+		TrafficVolumeCustomize volume = slider.gameObject.AddComponent<TrafficVolumeCustomize>();
+		volume.trackSelector = selector.gameObject;
+		if (saved >= 0)
+			PlayerPrefs.SetInt("trafficvolume", saved);
+		selector.enabled = false;
+		scene.SetActive(true);
+		Run(1);
+		Assert.Equal(count / 7f - 0.429f, slider.value, 4);
+		Assert.All(traffic, t => Assert.Equal(count, t.trafficNumber));
+
+		slider.value = 0.6f;
+		volume.TrafficVolumeChange();
+		Assert.Equal(7, PlayerPrefs.GetInt("trafficvolume"));
+		selector.track[1].trackGO.SetActive(true);
+		Assert.Equal(Enumerable.Range(0, 10).Select(n => n < 7), traffic[1].trafficCars.Select(c => c.activeInHierarchy));
+	}
 }

@@ -11,6 +11,7 @@ public abstract class SceneTest
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
 		Random.InitState(1);
+		Application.isEditor = false;
 	}
 
 	protected static void Run(int frames)

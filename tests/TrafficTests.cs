@@ -170,4 +170,25 @@ public class TrafficTests : SceneTest
 				Assert.Equal(lod == shown, lod.activeSelf);
 		}
 	}
+
+	[Fact]
+	public void RecycledCarComesBackAsAnotherModelWithItsOwnColourAndLights()
+	{
+		trafic car = Car(15, 15, out GameObject player);
+		Run(1);
+		ElementsCar first = Model(car);
+		for (int i = 0; i < 20 && Model(car) == first; i++) {
+			player.transform.position = new Vector3(10, 0, car.transform.position.z + car.distanceback + 51);
+			Run(2);
+		}
+		ElementsCar next = Model(car);
+		Assert.NotSame(first, next);
+		Assert.NotEqual(Color.white, next.GetComponent<Renderer>().material.color);
+
+		OtherCar(car, 0, car.transform.localPosition.z + 10);
+		car.Crash();
+		Run(20);
+		Assert.True(next.stopSignals.activeSelf && next.turnSignalLeft.activeSelf && next.turnSignalRight.activeSelf);
+		Assert.False(first.stopSignals.activeSelf || first.turnSignalLeft.activeSelf || first.turnSignalRight.activeSelf);
+	}
 }
