@@ -6,7 +6,6 @@ namespace AppodealAds.Unity.Api
 {
 	public static class Appodeal
 	{
-		public const int INTERSTITIAL = 3;
 		public const int REWARDED_VIDEO = 128;
 
 		public static readonly List<string> disabledNetworks = new List<string>();
