@@ -37,7 +37,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the given length.</summary>
 		public static void Frame(float deltaTime)
 		{
-			Time.Advance(deltaTime, deltaTime);
+			Time.Advance(deltaTime);
 			foreach (MonoBehaviour script in Scripts())
 				if (!script.started && script.enabled && script.gameObject.live) {
 					script.started = true;

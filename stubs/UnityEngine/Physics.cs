@@ -92,8 +92,8 @@ namespace UnityEngine
 				body.velocity = body.velocity + forward * (speed - along);
 				rpm = speed * perMeter;
 			} else {
-				float inertia = mass * radius * radius;
-				rpm = Held(rpm + motorTorque / inertia * dt * 60f / (2 * Mathf.PI), brakeTorque / inertia * dt * 60f / (2 * Mathf.PI));
+				float rpmPerTorque = dt / (mass * radius * radius) * 60f / (2 * Mathf.PI);//angular acceleration over one step, in rpm
+				rpm = Held(rpm + motorTorque * rpmPerTorque, brakeTorque * rpmPerTorque);
 			}
 		}
 

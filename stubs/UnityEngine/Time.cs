@@ -17,9 +17,9 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get { return (float)now; } }
 		public static float realtimeSinceStartup { get { return (float)sinceStartup; } }
 
-		internal static void Advance(double by, float frame)
+		internal static void Advance(float frame)
 		{
-			now += by;
+			now += frame;
 			sinceStartup += frame;
 			deltaTime = fixedDeltaTime = unscaledDeltaTime = frame;
 		}
