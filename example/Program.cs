@@ -90,6 +90,8 @@ public static class Program
 		string[] trackNames = { "Highway", "Snowy highway" };
 		trackList.track = new tracks.Tracks[2];
 		CreateTraffic[] traffic = new CreateTraffic[2];
+		GameObject snowbanks = Make("Snowbanks", scene);
+		snowbanks.SetActive(false);
 		for (int i = 0; i < 2; i++) {
 			GameObject trackGO = Make(trackNames[i], scene);
 			trackGO.SetActive(false);
@@ -98,8 +100,6 @@ public static class Program
 			traffic[i].trafficCars = Enumerable.Range(0, 10).Select(n => TrafficCar(trafficGO, race, 3.5f * (n % 3 - 1), 40 + 30 * n).gameObject).ToArray();
 			foreach (GameObject car in traffic[i].trafficCars)
 				car.SetActive(false);
-			GameObject snowbanks = Make("Snowbanks", scene);
-			snowbanks.SetActive(false);
 			trackList.track[i] = new tracks.Tracks { name = trackNames[i], trackGO = trackGO, trafficGO = trafficGO, active = i == 1 ? new[] { snowbanks } : new GameObject[0], deactive = new GameObject[0] };
 		}
 
