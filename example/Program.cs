@@ -97,7 +97,7 @@ public static class Program
 			trackGO.SetActive(false);
 			GameObject trafficGO = Make("Traffic", trackGO);
 			traffic[i] = trafficGO.AddComponent<CreateTraffic>();
-			traffic[i].trafficCars = Enumerable.Range(0, 10).Select(n => TrafficCar(trafficGO, race, 3.5f * (n % 3 - 1), 40 + 30 * n).gameObject).ToArray();
+			traffic[i].trafficCars = Enumerable.Range(0, 10).Select(n => TrafficCar(trafficGO, race, 3.5f * (n % 3 - 1), 40 + 14 * n).gameObject).ToArray();
 			foreach (GameObject car in traffic[i].trafficCars)
 				car.SetActive(false);
 			trackList.track[i] = new tracks.Tracks { name = trackNames[i], trackGO = trackGO, trafficGO = trafficGO, active = i == 1 ? new[] { snowbanks } : new GameObject[0], deactive = new GameObject[0] };
