@@ -276,7 +276,7 @@ public class BuggyCar : MonoBehaviour {
 
 			if (data == wheels[0]) {
 				connectAxel.steer_arm.localRotation = Quaternion.Euler(0.0f,0.0f, -col.steerAngle);
-				connectAxel.steer_wheel.localRotation = Quaternion.Euler(connectAxel.steer_wheel.localRotation.x, connectAxel.steer_wheel.localRotation.y, -col.steerAngle);
+				connectAxel.steer_wheel.localRotation = Quaternion.Euler(connectAxel.steer_wheel.localEulerAngles.x, connectAxel.steer_wheel.localEulerAngles.y, -col.steerAngle);
 				data.transform.localRotation = Quaternion.Euler(data.rotation,0.0f,0.0f);
 				connectAxel.turnWheel_FR.localRotation = Quaternion.Euler(0.0f,col.steerAngle,0.0f);
 			} else if(data == wheels[1]) {
@@ -296,14 +296,6 @@ public class BuggyCar : MonoBehaviour {
 				data.transform.localRotation = Quaternion.Euler(-data.rotation,0.0f,0.0f);
 			}
 
-
-			foreach (Light brakeLight in brakeLights) {
-				if(brake || Input.GetAxis("Vertical") < 0) {
-					brakeLight.intensity = Mathf.Lerp(brakeLight.intensity,8f,0.1f);
-				}else{
-					brakeLight.intensity = Mathf.Lerp(brakeLight.intensity,0f,0.1f);
-				}
-			}
 
 			var pos = data.transform.localPosition;
 			WheelHit hit;
@@ -354,6 +346,13 @@ public class BuggyCar : MonoBehaviour {
 			// The axle's local height is offset by the suspension travel worked out above.
 			data.Axel.localPosition = new Vector3(data.Axel.localPosition.x,data.Axel.localPosition.y + pos.y,data.Axel.localPosition.z);
 			nump++;
+		}
+		foreach (Light brakeLight in brakeLights) {
+			if(brake || (checkForActive == null || checkForActive.active) && Input.GetAxis("Vertical") < 0) {
+				brakeLight.intensity = Mathf.Lerp(brakeLight.intensity,8f,0.1f);
+			}else{
+				brakeLight.intensity = Mathf.Lerp(brakeLight.intensity,0f,0.1f);
+			}
 		}
 		// Averages rpm over the driven wheels. With no driven wheels, thr stays 0.
 		if (nt > 1) thr /= nt;

@@ -15,11 +15,11 @@ public class InputNavigator : MonoBehaviour
  
     private void Update()
     {
-        // Expects a selected object that has a Selectable. Tab moves down, and wraps to
-        // firstSelectedGameObject when nothing is below.
+        // Expects a selected object, if any, to have a Selectable. Tab moves down, and goes to
+        // firstSelectedGameObject when nothing is below or nothing is selected.
         if (Input.GetKeyDown(KeyCode.Tab))
         {
-           Selectable next = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+           Selectable next = system.currentSelectedGameObject == null ? null : system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
          
             if (next != null)
             {

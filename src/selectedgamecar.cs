@@ -65,6 +65,7 @@ public class selectedgamecar : MonoBehaviour
 
 
 		newPosition = myTransform.localPosition;
+		newPosition.y = 0;
 
 		// Resets the reference point so the first Update adds no distance jump from the old car.
 		oldPosition = newPosition;
@@ -103,7 +104,7 @@ public class selectedgamecar : MonoBehaviour
 		}
 		if (leftScore)
 		{
-			scoresLeftNGUIlable.GetComponent<UILabel>().color = Color.Lerp(scoresLeftNGUIlable.GetComponent<UILabel>().color, new Color(255, 255, 255, 0), Time.unscaledDeltaTime * 5);
+			scoresLeftNGUIlable.GetComponent<UILabel>().color = Color.Lerp(scoresLeftNGUIlable.GetComponent<UILabel>().color, new Color(1, 1, 1, 0), Time.unscaledDeltaTime * 5);
 			if (scoresLeftNGUIlable.GetComponent<UILabel>().color.a == 0)
 			{
 				leftScore = false;
@@ -111,7 +112,7 @@ public class selectedgamecar : MonoBehaviour
 		}
 		if (rightScore)
 		{
-			scoresRightNGUIlable.GetComponent<UILabel>().color = Color.Lerp(scoresRightNGUIlable.GetComponent<UILabel>().color, new Color(255, 255, 255, 0), Time.unscaledDeltaTime * 5);
+			scoresRightNGUIlable.GetComponent<UILabel>().color = Color.Lerp(scoresRightNGUIlable.GetComponent<UILabel>().color, new Color(1, 1, 1, 0), Time.unscaledDeltaTime * 5);
 			if (scoresRightNGUIlable.GetComponent<UILabel>().color.a == 0)
 			{
 				rightScore = false;
@@ -128,7 +129,7 @@ public class selectedgamecar : MonoBehaviour
 		// Overtake scores add to the same total as distance travelled.
 		distance += score;
 
-		scoresLeftNGUIlable.GetComponent<UILabel>().color = new Color(255, 255, 255, 255);
+		scoresLeftNGUIlable.GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
 
 		leftScore = true;
 
@@ -145,7 +146,7 @@ public class selectedgamecar : MonoBehaviour
 
 		distance += score;
 
-		scoresRightNGUIlable.GetComponent<UILabel>().color = new Color(255, 255, 255, 255);
+		scoresRightNGUIlable.GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
 
 		rightScore = true;
 

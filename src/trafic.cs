@@ -78,7 +78,7 @@ public class trafic : MonoBehaviour {
             car.SetActive(false);//Deactivates them all
         }
         // This local currentcar is separate from the field of the same name.
-        int currentcar = Random.Range(0,carprefab.Length);//Creates a random whole number between 0 and the length of carprefab
+        int currentcar = multipleCars ? Random.Range(0,carprefab.Length) : 0;//Creates a random whole number between 0 and the length of carprefab, or takes the first car as a respawn does when multipleCars is off
         // Exactly one prefab is active at a time. Its ElementsCar supplies the lights and collider
         // used below.
         carprefab[currentcar].SetActive(true);//Activates that car from carprefab (only one car will be generated)
@@ -170,6 +170,9 @@ public class trafic : MonoBehaviour {
             currentspeed = speed;//Both new speed and old speed are the same, therefore the current speed should be assigned once more, they don't change after this until the car needs to brake
             isAdjanceLane = false;//If a change lane has initiated, and the traffic car has past the player pos it will stop the lane changing process
             isCheckRandom = false;//If the car has not activated it's change lane, it can check for it once again in this new position 
+            turnLeft = false;//A lane change still in progress ends with the respawn
+            turnRight = false;
+            isCancellChangeLane = false;//A lane change still steering back ends with the respawn
             // Clearing crash here is the only way a crashed car resumes driving.
             crash = false;//It is no longer crashed and will start again, if it had been crashed it disables that
             // Stops any blinker loops, including both loops started by Crash.
@@ -212,6 +215,9 @@ public class trafic : MonoBehaviour {
             speed = Random.Range(speedmin,speedmax);
             currentspeed = speed;
             isAdjanceLane = false;
+            isCheckRandom = false;
+            turnLeft = false;
+            turnRight = false;
             crash = false;
             CancelInvoke("TurnSignalsLeftFlick");//Cancell the flashing of indicator lights
             CancelInvoke("TurnSignalsRightFlick");

@@ -40,6 +40,16 @@ public class BuggyTests : SceneTest
 	}
 
 	[Fact]
+	public void SteeringTurnsTheSteeringWheelAndKeepsItsTilt()
+	{
+		BuggyCar car = Program.BuggyScene();
+		car.connectAxel.steer_wheel.localRotation = Quaternion.Euler(20, 0, 0);
+		Input.SetAxis("Horizontal", 1);
+		Run(5);
+		Near(new Vector3(20, 0, 360 - car.maxSteerAngle), car.connectAxel.steer_wheel.localEulerAngles, 0.1f);
+	}
+
+	[Fact]
 	public void PageKeysShiftByHandAfterTheCooldown()
 	{
 		BuggyCar car = Program.BuggyScene();

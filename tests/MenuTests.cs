@@ -141,6 +141,11 @@ public class MenuTests : SceneTest
 		}
 		Assert.True(mail.isFocused);
 		Assert.False(name.isFocused);
+
+		system.SetSelectedGameObject(null, new BaseEventData(system));
+		Input.PressKey("tab");
+		Run(1);
+		Assert.Same(name.gameObject, system.currentSelectedGameObject);
 	}
 
 	[Theory]

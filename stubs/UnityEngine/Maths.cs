@@ -113,6 +113,22 @@ namespace UnityEngine
 			return new Quaternion((f.x + r.z) / t, (f.y + u.z) / t, t / 4, (r.y - u.x) / t);
 		}
 
+		/// <summary>The angles that Euler takes, each in 0 to 360 degrees.</summary>
+		public Vector3 eulerAngles
+		{
+			get {
+				Vector3 f = this * Vector3.forward;
+				Vector3 r = this * Vector3.right;
+				Vector3 u = this * Vector3.up;
+				return new Vector3(Degrees(Math.Asin(Mathf.Clamp(-f.y, -1, 1))), Degrees(Math.Atan2(f.x, f.z)), Degrees(Math.Atan2(r.y, u.y)));
+			}
+		}
+
+		static float Degrees(double radians)
+		{
+			return Mathf.Repeat((float)(radians * 180 / Math.PI), 360);
+		}
+
 		public static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);

@@ -40,6 +40,11 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
+		public Vector3 localEulerAngles
+		{
+			get { return localRotation.eulerAngles; }
+		}
+
 		public Vector3 forward
 		{
 			get { return rotation * Vector3.forward; }
