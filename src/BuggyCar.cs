@@ -302,7 +302,7 @@ public class BuggyCar : MonoBehaviour {
 
 
 			if (col.GetGroundHit(out hit)) {
-				if ((bool) WheelParticle) {
+				if (WheelParticle) {
 					// pwheel1 is indexed by the wheel's position in the wheels array. Each wheel's
 					// particle object is made once and then reused.
 					if (pwheel1[nump] == null) {

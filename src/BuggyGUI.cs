@@ -11,7 +11,7 @@ public class BuggyGUI : MonoBehaviour {
 	void OnGUI()
 	{
 		GUI.skin = skin;
-		BuggyCar car = ((Transform)transform).GetComponent<BuggyCar>();
+		BuggyCar car = transform.GetComponent<BuggyCar>();
 
 		gearst = car.currentGear;
 		// 0 RPM maps to -150 degrees and 2400 RPM to 90 degrees. Higher RPM is clamped to 90.

@@ -13,7 +13,7 @@ public class TrafficVolumeCustomize : MonoBehaviour {
 	void Start () {
 		trafficVolume = PlayerPrefs.GetInt("trafficvolume",5);//Gets the saved value from the player preferences or sets it to 5 if no past value was found
 		trafficVolume = Mathf.Clamp(trafficVolume,3,10);//Clamps the value between 3 and 10 to avoid glitches and traffic car disapearing from the environment
-		_trafficVolume = (float)trafficVolume;//Turns the int value into a float value
+		_trafficVolume = trafficVolume;//Turns the int value into a float value
 		// Inverse of the mapping in TrafficVolumeChange. For example, a count of 5 gives 5/7 -
 		// 0.429 ≈ 0.285.
 		this.gameObject.GetComponent<UISlider>().value = (_trafficVolume/7f)-0.429f;//Updates the UISlider to match the saves values
