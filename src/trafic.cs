@@ -11,13 +11,13 @@ public class trafic : MonoBehaviour {
     public float speedmax;//Max value of the speed
     public float distanceforward;//Min distance of the traffic car should be forwards of the player car
     public float distanceback;//Min distance of the traffic car should be backwards of the player car
-    float speed;//Current speed
+    float speed;//Desired speed
     /// <summary>
     /// speed is the target picked per spawn. currentspeed is the value actually used, and it stays
     /// within 0..speed.
     /// </summary>
-    float currentspeed;//Desired speed
-    int currentcar;//Index of random car if multipleCars is true
+    float currentspeed;//Current speed
+    int currentcar;//Index of the car shown from carprefab
     public GameObject player;//Reference to the player's car
     public GameObject currentProps;//Reference to the cars selector
     bool left;//A check to see what happens when an obstacle is ahead
@@ -77,8 +77,7 @@ public class trafic : MonoBehaviour {
         foreach (GameObject car in carprefab) {//Iterates through all traffic cars in carprefab
             car.SetActive(false);//Deactivates them all
         }
-        // This local currentcar is separate from the field of the same name.
-        int currentcar = multipleCars ? Random.Range(0,carprefab.Length) : 0;//Creates a random whole number between 0 and the length of carprefab, or takes the first car as a respawn does when multipleCars is off
+        currentcar = multipleCars ? Random.Range(0,carprefab.Length) : 0;//Creates a random whole number between 0 and the length of carprefab, or takes the first car as a respawn does when multipleCars is off
         // Exactly one prefab is active at a time. Its ElementsCar supplies the lights and collider
         // used below.
         carprefab[currentcar].SetActive(true);//Activates that car from carprefab (only one car will be generated)
@@ -181,9 +180,8 @@ public class trafic : MonoBehaviour {
             seconds = 0f;//Resets the seconds count so that it checks fresh with the new vehicle
             if (multipleCars) {//If the file has multiple cars enabled
                 currentcar = Random.Range(0, carprefab.Length);//It generates a random index between 0 and the length of the carprefab
-                // This loop variable is separate from the currentcar index chosen just above.
-                foreach (GameObject currentcar in carprefab) {//Deactivates all traffic cars, making sure in OnEnable a correct car is spawned
-                    currentcar.SetActive(false);//Deactivation
+                foreach (GameObject car in carprefab) {//Deactivates all traffic cars, making sure in OnEnable a correct car is spawned
+                    car.SetActive(false);//Deactivation
                 }
                 carprefab[currentcar].SetActive(true);//Activates a random car that was randomly chosen from all the cars
                 script = carprefab[currentcar].GetComponent<ColorRandom>();//Gets the color randomizer component
@@ -227,8 +225,8 @@ public class trafic : MonoBehaviour {
             isCancellChangeLane = false;//Cancell the change of lanes (This is important since the position will not allow it to return safely if the value wasn't changed to false)
             if (multipleCars) {
                 currentcar = Random.Range(0, carprefab.Length);
-                foreach (GameObject currentcar in carprefab) {
-                    currentcar.SetActive(false);
+                foreach (GameObject car in carprefab) {
+                    car.SetActive(false);
                 }
                 carprefab[currentcar].SetActive(true);
                 script = carprefab[currentcar].GetComponent<ColorRandom>();
