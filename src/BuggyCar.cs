@@ -50,7 +50,7 @@ public class BuggyCar : MonoBehaviour {
 	private float wantedRPM = 0.0f;
 	[HideInInspector] public float motorRPM = 0.0f;
 	private float killEngine;
-	private GameObject[] pwheel1 = new GameObject[4];
+	private GameObject[] wheelParticles = new GameObject[4];
 
 	/// <summary>
 	/// 22 entries, one per 250 RPM. For example, 2100 RPM gives index 8, which is 1.0. Anything at
@@ -257,18 +257,17 @@ public class BuggyCar : MonoBehaviour {
 
 
 		// calculate the RPMs, and the wheel rotation
-		float thr = 0.0f;
-		int nt = 0;
-		bool nsparkplugs = false;
-		int nump = 0;
+		float wheelRPM = 0.0f;
+		int drivenWheels = 0;
+		int wheelIndex = 0;
 
 		foreach(WheelData data in wheels)
 		{
 			var col = data.col;
 
 			if (data.motor) {
-				thr += col.rpm;
-				nt++;
+				wheelRPM += col.rpm;
+				drivenWheels++;
 			}
 
 			// Wheel rpm * 360 / 60 is degrees per second. Times dt, wrapped into 0 to 360.
@@ -303,23 +302,23 @@ public class BuggyCar : MonoBehaviour {
 
 			if (col.GetGroundHit(out hit)) {
 				if (WheelParticle) {
-					// pwheel1 is indexed by the wheel's position in the wheels array. Each wheel's
-					// particle object is made once and then reused.
-					if (pwheel1[nump] == null) {
-						pwheel1[nump] = (GameObject)Instantiate(
+					// wheelParticles is indexed by the wheel's position in the wheels array. Each
+					// wheel's particle object is made once and then reused.
+					if (wheelParticles[wheelIndex] == null) {
+						wheelParticles[wheelIndex] = (GameObject)Instantiate(
 							WheelParticle,
 							hit.point,
 							Quaternion.identity
 						);
-						pwheel1[nump].name = "WheelParticle";
-						pwheel1[nump].transform.parent = data.Axel.transform;
+						wheelParticles[wheelIndex].name = "WheelParticle";
+						wheelParticles[wheelIndex].transform.parent = data.Axel.transform;
 					}		
-					ParticleEmitter pwheel2 = pwheel1[nump].GetComponent<ParticleEmitter>();
-					pwheel2.emit = true;
-					pwheel2.minSize = speed / 50.0f;
-					pwheel2.maxSize = speed / 25.0f;
-					pwheel2.minSize = Mathf.Clamp(pwheel2.minSize, 0.1f, 0.1f);
-					pwheel2.maxSize = Mathf.Clamp(pwheel2.maxSize, 0.1f, 0.5f);
+					ParticleEmitter emitter = wheelParticles[wheelIndex].GetComponent<ParticleEmitter>();
+					emitter.emit = true;
+					emitter.minSize = speed / 50.0f;
+					emitter.maxSize = speed / 25.0f;
+					emitter.minSize = Mathf.Clamp(emitter.minSize, 0.1f, 0.1f);
+					emitter.maxSize = Mathf.Clamp(emitter.maxSize, 0.1f, 0.5f);
 				}
 				data.transform.GetComponent<AudioSource>().volume = Mathf.Clamp(motorRPM / idleRPM,0f,1f);
 				data.transform.GetComponent<AudioSource>().loop = true;
@@ -328,14 +327,13 @@ public class BuggyCar : MonoBehaviour {
 				}
 				// Pitch rises from 1 at idleRPM. With the defaults, 1500 RPM gives 1 + 1000/2000 *
 				// 2.5 = 2.25, capped at 5.
-				float P = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 2.5f,1.0f,5f);
-				data.transform.GetComponent<AudioSource>().pitch = P;
+				float pitch = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 2.5f,1.0f,5f);
+				data.transform.GetComponent<AudioSource>().pitch = pitch;
 				pos.y -= Vector3.Dot(data.transform.position - hit.point, transform.up) - col.radius;
-				nsparkplugs = nsparkplugs || data.motor;
 			} else {
-				if (pwheel1[nump] != null) {
-					ParticleEmitter pwheel2 = pwheel1[nump].GetComponent<ParticleEmitter>();
-					pwheel2.emit = false;
+				if (wheelParticles[wheelIndex] != null) {
+					ParticleEmitter emitter = wheelParticles[wheelIndex].GetComponent<ParticleEmitter>();
+					emitter.emit = false;
 				}
 
 				pos.y = data.startPos.y - suspensionDistance;
@@ -345,7 +343,7 @@ public class BuggyCar : MonoBehaviour {
 			}
 			// The axle's local height is offset by the suspension travel worked out above.
 			data.Axel.localPosition = new Vector3(data.Axel.localPosition.x,data.Axel.localPosition.y + pos.y,data.Axel.localPosition.z);
-			nump++;
+			wheelIndex++;
 		}
 		foreach (Light brakeLight in brakeLights) {
 			if(brake || (checkForActive == null || checkForActive.active) && Input.GetAxis("Vertical") < 0) {
@@ -354,11 +352,11 @@ public class BuggyCar : MonoBehaviour {
 				brakeLight.intensity = Mathf.Lerp(brakeLight.intensity,0f,0.1f);
 			}
 		}
-		// Averages rpm over the driven wheels. With no driven wheels, thr stays 0.
-		if (nt > 1) thr /= nt;
+		// Averages rpm over the driven wheels. With no driven wheels, wheelRPM stays 0.
+		if (drivenWheels > 1) wheelRPM /= drivenWheels;
 		// Eases 5% per step toward |average wheel rpm * ratio|. For example, 300 rpm in first
 		// (ratio 9) pulls toward 2700.
-		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(thr * gears[currentGear]);
+		motorRPM = 0.95f * motorRPM + 0.05f * Mathf.Abs(wheelRPM * gears[currentGear]);
 		if (motorRPM > 5500.0f) motorRPM = 5500.0f;
 		int index = (int) (motorRPM / efficiencyTableStep);
 		if (index >= efficiencyTable.Length) index = efficiencyTable.Length - 1;
@@ -387,8 +385,8 @@ public class BuggyCar : MonoBehaviour {
 			col.steerAngle = horizontal * data.maxSteer;
 		}
 		if (audioSource != null) {
-			float P = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 2.5f, 1.0f, 10.0f);
-			audioSource.pitch = P;
+			float pitch = Mathf.Clamp(1f + (motorRPM - idleRPM) / (shiftUpRPM - idleRPM) * 2.5f, 1.0f, 10.0f);
+			audioSource.pitch = pitch;
 
 			if (!audioSource.isPlaying)
 				audioSource.Play();
@@ -401,10 +399,10 @@ public class BuggyCar : MonoBehaviour {
 			// speed is only refreshed here, in m/s * 3.6 = km/h. Particle sizes and BuggyGUI read
 			// this value.
 			speed = GetComponent<Rigidbody>().velocity.magnitude * 3.6f;
-			string T = "Speed " + speed.ToString("f0") + "Km/H, " + motorRPM.ToString("f0") + "RPM, gear " + currentGear;
+			string text = "Speed " + speed.ToString("f0") + "Km/H, " + motorRPM.ToString("f0") + "RPM, gear " + currentGear;
 
 			GUILayout.BeginArea(new Rect(Screen.width - 250 - 32, 32, 250, 40), GUI.skin.window);
-			GUILayout.Label(T);
+			GUILayout.Label(text);
 			GUILayout.EndArea();
 		}
 	}
