@@ -7,14 +7,14 @@ using UnityEngine;
 /// </summary>
 public class BlobShadowController : MonoBehaviour {
 	//cached transform of the shadow
-	private Transform mTranform;
+	private Transform mTransform;
 
 	//tip
 	//as the shadow is "cast" to the ground , there is no need to adjust 
 	//the shadow to face the light
 	//the thing we need to do is just stop the shadow rotate
 	private void Start () {
-		this.mTranform = this.transform;
+		this.mTransform = this.transform;
 	}
 
 	/// <summary>
@@ -23,6 +23,6 @@ public class BlobShadowController : MonoBehaviour {
 	/// </summary>
 	private void Update () {
 		//try to make the shadow direction same with the player
-		this.mTranform.rotation = Quaternion.LookRotation (-Vector3.up,mTranform.parent.forward );
+		this.mTransform.rotation = Quaternion.LookRotation (-Vector3.up,mTransform.parent.forward );
 	}
 }

@@ -5,7 +5,7 @@ public class BuggyGUI : MonoBehaviour {
 	public Texture2D tachoMeter;
 	public GUISkin skin;
 
-	private int gearst;
+	private int gear;
 	private float thisAngle = -150f;
 
 	void OnGUI()
@@ -13,7 +13,7 @@ public class BuggyGUI : MonoBehaviour {
 		GUI.skin = skin;
 		BuggyCar car = transform.GetComponent<BuggyCar>();
 
-		gearst = car.currentGear;
+		gear = car.currentGear;
 		// 0 RPM maps to -150 degrees and 2400 RPM to 90 degrees. Higher RPM is clamped to 90.
 		thisAngle = car.motorRPM / 10f - 150f; 						// -150 - 90, goes from 0RPM to 2400RPM
 		thisAngle = Mathf.Clamp (thisAngle, -150f, 90);
@@ -30,9 +30,9 @@ public class BuggyGUI : MonoBehaviour {
 			GUI.DrawTexture(pos, arrow);
 			// Restores the matrix so the labels after this are not rotated.
 			GUI.matrix = mat;
-			if (gearst > 0) {
+			if (gear > 0) {
 				GUI.color = Color.green;
-				GUI.Label (new Rect (180f, 165f, 250, 250), ""+gearst);
+				GUI.Label (new Rect (180f, 165f, 250, 250), ""+gear);
 			}
 		    else {
 				// Gear 0 is shown as "N".
