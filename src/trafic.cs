@@ -252,8 +252,6 @@ public class trafic : MonoBehaviour {
         isBraking = false;//Sets the brakes to false
         RaycastHit hit;
         Vector3 forward = transform.TransformDirection(Vector3.forward);
-        Vector3 leftDirection = transform.TransformDirection(Vector3.left);
-        Vector3 rightDirection = transform.TransformDirection(Vector3.right);
         Debug.DrawRay(this.transform.position + transform.right * -0.6f + transform.up * 0.5f + transform.forward*1.5f, Quaternion.AngleAxis(0, transform.up) * forward * 15f, Color.white);
         Debug.DrawRay(this.transform.position + transform.right * 0.6f + transform.up * 0.5f + transform.forward * 1.5f, Quaternion.AngleAxis(0, transform.up) * forward * 15f, Color.white); 
         //Draws raycast, this is the code that helps the car brake and prevent cars spawning to close to each other
